@@ -5,34 +5,42 @@ using System.Security;
 
 internal partial class Module
 {
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int rand();
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HBRUSH__* CreateSolidBrush(uint p0);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern double sin(double p0);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern double cos(double p0);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern double tan(double p0);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HPEN__* CreatePen(int p0, int p1, uint p2);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern double fabs(double p0);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int abs(int p0);
@@ -41,14 +49,17 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int AlphaBlend(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, int p8, int p9, _BLENDFUNCTION p10);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int Rectangle(HDC__* p0, int p1, int p2, int p3, int p4);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int LineTo(HDC__* p0, int p1, int p2);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int MoveToEx(HDC__* p0, int p1, int p2, tagPOINT* p3);
@@ -61,6 +72,7 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int Arc(HDC__* p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int Polygon(HDC__* p0, tagPOINT* p1, int p2);
@@ -69,26 +81,32 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int Polyline(HDC__* p0, tagPOINT* p1, int p2);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int Ellipse(HDC__* p0, int p1, int p2, int p3, int p4);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int BitBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, uint p8);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* SelectObject(HDC__* p0, void* p1);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HBITMAP__* CreateCompatibleBitmap(HDC__* p0, int p1, int p2);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HDC__* CreateCompatibleDC(HDC__* p0);
 
+	[DllImport("gdi32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* GetStockObject(int p0);
@@ -109,10 +127,12 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint SetTextColor(HDC__* p0, uint p1);
 
+	[DllImport("winmm.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int PlaySoundA(sbyte* p0, HINSTANCE__* p1, uint p2);
 
+	[DllImport("kernel32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint GetTickCount();
@@ -145,6 +165,7 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public static extern short GetKeyState(int p0);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int time(int* p0);
@@ -157,10 +178,12 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int GetCursorPos(tagPOINT* p0);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern double sqrt(double p0);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int DefWindowProcA(HWND__* p0, uint p1, uint p2, int p3);
@@ -169,6 +192,7 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int ChangeDisplaySettingsA(_devicemodeA* p0, uint p1);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int ShowWindow(HWND__* p0, int p1);
@@ -181,6 +205,7 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int SetWindowLongA(HWND__* p0, int p1, int p2);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int KillTimer(HWND__* p0, uint p1);
@@ -189,26 +214,32 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int SetBkMode(HDC__* p0, int p1);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* LoadImageA(HINSTANCE__* p0, sbyte* p1, uint p2, int p3, int p4, uint p5);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HDC__* GetDC(HWND__* p0);
 
+	[DllImport("msvcrt.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void srand(uint p0);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void PostQuitMessage(int p0);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int DispatchMessageA(tagMSG* p0);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int GetMessageA(tagMSG* p0, HWND__* p1, uint p2, uint p3);
@@ -221,10 +252,12 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HICON__* SetCursor(HICON__* p0);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HWND__* CreateWindowExA(uint p0, sbyte* p1, sbyte* p2, uint p3, int p4, int p5, int p6, int p7, HWND__* p8, HMENU__* p9, HINSTANCE__* p10, void* p11);
 
+	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ushort RegisterClassA(tagWNDCLASSA* p0);
@@ -870,6 +903,7 @@ internal partial class Module
 			return;
 		}
 		short slot = Module.rz(a, level);
+		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x1;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y1;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 52UL) = a1;
@@ -1066,6 +1100,10 @@ internal partial class Module
 
 	public unsafe static void sb(Ce_industry* a, HDC__** hdc, short x1, short y1, short x2, short y2)
 	{
+		*(int*)((ulong)((long)a + 300268L)) = (int)x1;
+		*(int*)((ulong)((long)a + 300272L)) = (int)y1;
+		*(int*)((ulong)((long)a + 300276L)) = (int)x2;
+		*(int*)((ulong)((long)a + 300280L)) = (int)y2;
 		return;
 	}
 
@@ -1085,7 +1123,7 @@ internal partial class Module
 		Module.BitBlt(*hdc, *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300272L)), *(int*)((ulong)((long)a + 300276L)) - *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300280L)) - *(int*)((ulong)((long)a + 300272L)), (HDC__*)(*(int*)((ulong)((long)a + 4L))), 0, 0, 8913094U);
 		if (*(byte*)((ulong)((long)a + 301048L)) != 0)
 		{
-			Module.tt((Cj_industry*)(*(int*)((ulong)((long)a + 301044L))), *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300272L)), *(int*)((ulong)((long)a + 300276L)), *(int*)((ulong)((long)a + 300280L)));
+			Module.tt((Cj_industry*)(*(long*)((ulong)((long)a + 301052L))), *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300272L)), *(int*)((ulong)((long)a + 300276L)), *(int*)((ulong)((long)a + 300280L)));
 		}
 		return;
 	}
@@ -1105,7 +1143,7 @@ internal partial class Module
 	public unsafe static void sf(Ce_industry* a, Cj_industry* j_industry)
 	{
 		*(sbyte*)((ulong)((long)a + 301048L)) = 1;
-		*(uint*)((ulong)((long)a + 301044L)) = (uint)j_industry;
+		*(long*)((ulong)((long)a + 301052L)) = (long)j_industry;
 		return;
 	}
 

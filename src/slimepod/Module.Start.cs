@@ -1,0 +1,120 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal partial class Module
+{
+	[DllImport("user32.dll")]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern uint SetTimer(HWND__* p0, uint p1, uint p2, void* p3);
+
+	public unsafe delegate int WNDPROC(HWND__* p0, uint p1, uint p2, int p3);
+
+	public static WNDPROC wndproc;
+
+	public unsafe static HWND__* mainwnd;
+
+	public unsafe static HDC__* wndDC;
+
+	public unsafe static HDC__* bgDC;
+
+	public unsafe static Ce_industry* e_industry;
+
+	public unsafe static Cj_industry* j_industry;
+
+	public unsafe static Cs_industry* s_industry;
+
+	public unsafe static Cf_industry* f_industry;
+
+	public unsafe static int Main(string[] args)
+	{
+		return Module.WinMain(null, null, null, 1);
+	}
+
+	public unsafe static int WinMain(HINSTANCE__* hInstance, HINSTANCE__* hPrevInstance, sbyte* lpCmdLine, int nCmdShow)
+	{
+		Module.srand((uint)Module.time(null));
+		sbyte* name = (sbyte*)(void*)Marshal.StringToHGlobalAnsi("slimepod");
+		tagWNDCLASSA wc = default(tagWNDCLASSA);
+		Module.wndproc = new WNDPROC(Module.WndProc);
+		*(IntPtr*)((ulong)(&wc) + 8UL) = Marshal.GetFunctionPointerForDelegate(Module.wndproc);
+		*(long*)((ulong)(&wc) + 24UL) = (long)hInstance;
+		*(long*)((ulong)(&wc) + 64UL) = (long)name;
+		Module.RegisterClassA(&wc);
+		Module.mainwnd = Module.CreateWindowExA(0U, name, name, 13238272U, 0, 0, 640, 480, null, null, hInstance, null);
+		Module.ShowWindow(Module.mainwnd, nCmdShow);
+		Module.wndDC = Module.GetDC(Module.mainwnd);
+		Module.ub(Module.wndDC);
+		Module.SetTimer(Module.mainwnd, 1U, 33U, null);
+		tagMSG msg;
+		while (Module.GetMessageA(&msg, null, 0U, 0U) != 0)
+		{
+			Module.DispatchMessageA(&msg);
+		}
+		return *(int*)((ulong)(&msg) + 12UL);
+	}
+
+	public unsafe static void ub(HDC__* hdc)
+	{
+		Module.bfDC = Module.CreateCompatibleDC(hdc);
+		Module.SelectObject(Module.bfDC, Module.CreateCompatibleBitmap(hdc, 640, 480));
+		Module.bgDC = Module.CreateCompatibleDC(hdc);
+		Module.SelectObject(Module.bgDC, Module.CreateCompatibleBitmap(hdc, 640, 480));
+		Module.msgfaceDC = Module.CreateCompatibleDC(hdc);
+		Module.SelectObject(Module.msgfaceDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgface.bmp"), 0U, 0, 0, 16U));
+		Module.msgmaskDC = Module.CreateCompatibleDC(hdc);
+		Module.SelectObject(Module.msgmaskDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgmask.bmp"), 0U, 0, 0, 16U));
+		Module.e_industry = Module.qh((Ce_industry*)Module.uc(301060));
+		Module.j_industry = Module.tj((Cj_industry*)Module.uc(20444));
+		Module.s_industry = Module.tv((Cs_industry*)Module.uc(3340));
+		Module.f_industry = Module.sg((Cf_industry*)Module.uc(57972));
+		fixed (HDC__** b = &Module.bfDC)
+		{
+			Module.rc(Module.e_industry, b, 0, 0, 640, 480);
+			Module.tg(Module.f_industry, b);
+		}
+		Module.sf(Module.e_industry, Module.j_industry);
+		Module.te(Module.f_industry, Module.j_industry);
+	}
+
+	public unsafe static void* uc(int size)
+	{
+		byte* p = (byte*)(void*)Marshal.AllocHGlobal(size);
+		for (int i = 0; i < size; i++)
+		{
+			p[i] = 0;
+		}
+		return p;
+	}
+
+	public unsafe static int WndProc(HWND__* hWnd, uint message, uint wParam, int lParam)
+	{
+		if (message == 275U)
+		{
+			fixed (HDC__** b = &Module.bfDC, g = &Module.bgDC, w = &Module.wndDC)
+			{
+				Module.tp(Module.j_industry, b, 0, 0, 640, 480, g, 0, 0);
+				Module.qq(Module.e_industry, b, 0, 3);
+				if (Module.msg_mode >= 2 && Module.msg_mode <= 4)
+				{
+					Module.tt(Module.j_industry, 20, 240, 639, 479);
+				}
+				Module.drawmsg();
+				Module.tu(Module.j_industry, w, 0, 0, 640, 480, b, 0, 0);
+			}
+			Module.to(Module.j_industry);
+			Module.ql(Module.e_industry);
+			Module.ua(Module.s_industry);
+			return 0;
+		}
+		if (message == 2U)
+		{
+			Module.KillTimer(hWnd, 1U);
+			Module.PostQuitMessage(0);
+			return 0;
+		}
+		return Module.DefWindowProcA(hWnd, message, wParam, lParam);
+	}
+}
