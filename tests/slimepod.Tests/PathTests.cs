@@ -1,0 +1,57 @@
+using Xunit;
+
+public unsafe class PathTests : Stage
+{
+	[Fact]
+	public void SiFillsThePointsBetweenTwoEndsLinearly()
+	{
+		Module.si(f, 2, 6, 0, 40, 10, 50, 0, 128);
+		for (int k = 0; k <= 4; k++)
+		{
+			short* p = (short*)At(f, (2 + k) * 6);
+			Assert.Equal(new[] { 10 * k, 10 + 10 * k, 32 * k }, new int[] { p[0], p[1], p[2] });
+		}
+		Assert.Equal(0, *(short*)At(f, 6) + *(short*)At(f, 42));
+	}
+
+	[Fact]
+	public void SqEasesBetweenP1AndP2InFiveModes()
+	{
+		Assert.Equal(100, Module.sq(f, 100, 0, 7, 10, 0));
+		Assert.Equal(new short[] { 0, 50, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 1), Module.sq(f, 100, 0, 5, 10, 1), Module.sq(f, 100, 0, 10, 10, 1) });
+		Assert.Equal(new short[] { 100, 60, 0, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 2), Module.sq(f, 100, 0, 2, 10, 2), Module.sq(f, 100, 0, 5, 10, 2), Module.sq(f, 100, 0, 10, 10, 2) });
+		Assert.Equal(new short[] { 0, 17, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 3), Module.sq(f, 100, 0, 5, 10, 3), Module.sq(f, 100, 0, 10, 10, 3) });
+		Assert.Equal(new short[] { 0, 82, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 4), Module.sq(f, 100, 0, 5, 10, 4), Module.sq(f, 100, 0, 10, 10, 4) });
+		Assert.Equal(new short[] { 0, 100, 0 }, new[] { Module.sq(f, 100, 0, -5, 10, 1), Module.sq(f, 100, 0, 1, 0, 1), Module.sq(f, 100, 0, 5, 10, 9) });
+	}
+
+	[Fact]
+	public void SpWalksUsedRecordsOfTheAskedLevelsAndSmFindsTheFirstFree()
+	{
+		byte[][] used = { new byte[] { 0, 1, 1 }, new byte[] { 1, 2, 1 }, new byte[] { 3, 1, 2 } };
+		foreach (byte[] r in used)
+		{
+			byte* p = At(f, 1584 + r[0] * 196 + 64);
+			p[0] = 1;
+			p[1] = r[1];
+			p[2] = r[2];
+		}
+		Assert.Equal(2, Module.sm(f));
+		Assert.Equal(new short[] { 0, 3, -1 }, Walk(1, 0));
+		Assert.Equal(new short[] { 0, 1, -1 }, Walk(0, 1));
+		Assert.Equal(new short[] { 0, 1, 3, -1 }, Walk(0, 0));
+	}
+
+	short[] Walk(byte lv1, byte lv2)
+	{
+		Module.so(f);
+		var found = new System.Collections.Generic.List<short>();
+		short u;
+		while (Module.sp(f, &u, lv1, lv2))
+		{
+			found.Add(u);
+		}
+		found.Add((short)(u - 1));
+		return found.ToArray();
+	}
+}
