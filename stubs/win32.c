@@ -9,6 +9,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
+#include <unistd.h>
 
 typedef struct { int x, y; } POINT;
 typedef struct { void *hwnd; unsigned message; unsigned wParam; int lParam; unsigned time; POINT pt; } MSG;
@@ -23,8 +24,13 @@ enum { WM_DESTROY = 2, WM_CLOSE = 0x10, WM_QUIT = 0x12, WM_TIMER = 0x113, MAXOBJ
 /* one object: a brush or pen (null, colour, width), a bitmap (w x h), a DC (its pen, brush,
  * bitmap and pen position) or a window (its procedure, DC and whether it lives) */
 typedef struct { int kind, null, width, w, h, pen, brush, bmp, x, y, dc, alive; unsigned color; WNDPROC proc; } OBJ;
-static OBJ obj[MAXOBJ];
-static int nobj = 10; /* 1-9: the stock objects 0-8 */
+static OBJ obj[MAXOBJ] = { /* 1-9: the stock objects 0-8 */
+	[1] = { .kind = BRUSH, .color = 0xffffff }, [2] = { .kind = BRUSH, .color = 0xc0c0c0 },
+	[3] = { .kind = BRUSH, .color = 0x808080 }, [4] = { .kind = BRUSH, .color = 0x404040 },
+	[5] = { .kind = BRUSH }, [6] = { .kind = BRUSH, .null = 1 }, [7] = { .kind = PEN, .width = 1, .color = 0xffffff },
+	[8] = { .kind = PEN, .width = 1 }, [9] = { .kind = PEN, .null = 1 },
+};
+static int nobj = 10;
 static char cls_name[64];
 static WNDPROC cls_proc;
 static void *tm_wnd;
@@ -53,23 +59,8 @@ static double now_ms(void)
 	return t.tv_sec * 1000.0 + t.tv_nsec / 1e6;
 }
 
-static void stock(void)
-{
-	static const unsigned grays[] = { 0xffffff, 0xc0c0c0, 0x808080, 0x404040, 0 };
-	int i;
-	if (obj[1].kind)
-		return;
-	for (i = 0; i < 5; i++)
-		obj[1 + i] = (OBJ){ .kind = BRUSH, .color = grays[i] };
-	obj[6] = (OBJ){ .kind = BRUSH, .null = 1 };
-	obj[7] = (OBJ){ .kind = PEN, .width = 1, .color = 0xffffff };
-	obj[8] = (OBJ){ .kind = PEN, .width = 1 };
-	obj[9] = (OBJ){ .kind = PEN, .null = 1 };
-}
-
 static int make(OBJ o)
 {
-	stock();
 	if (nobj >= MAXOBJ)
 		return 0;
 	obj[nobj] = o;
@@ -103,7 +94,6 @@ static const char *tools(void *dc)
 
 void *GetStockObject(int i)
 {
-	stock();
 	lg("GetStockObject %d -> %d", i, i >= 0 && i <= 8 ? i + 1 : 0);
 	return i >= 0 && i <= 8 ? H(i + 1) : NULL;
 }
@@ -324,7 +314,7 @@ int GetMessageA(MSG *m, void *h, unsigned min, unsigned max)
 	}
 	wait = tm_due - now_ms();
 	if (wait > 0)
-		nanosleep(&(struct timespec){ (time_t)(wait / 1000), (long)((wait - (time_t)(wait / 1000) * 1000.0) * 1e6) }, NULL);
+		usleep((useconds_t)(wait * 1000));
 	tm_due += tm_ms;
 	ticks++;
 	m->message = WM_TIMER;
