@@ -1154,9 +1154,10 @@ internal partial class Module
 	public unsafe static void si(Cf_industry* a, short nom1, short nom2, short sx1, short sx2, short sy1, short sy2, short sa1, short sa2)
 	{
 		short span = (short)(nom2 - nom1);
+		int div = (span != 0) ? ((int)span) : 1;
 		for (short step = 0; step <= span; step += 1)
 		{
-			Module.si(a, (short)(nom1 + step), (short)(((int)sx2 - (int)sx1) * (int)step / (int)span + (int)sx1), (short)(((int)sy2 - (int)sy1) * (int)step / (int)span + (int)sy1), (short)(((int)sa2 - (int)sa1) * (int)step / (int)span + (int)sa1));
+			Module.si(a, (short)(nom1 + step), (short)(((int)sx2 - (int)sx1) * (int)step / div + (int)sx1), (short)(((int)sy2 - (int)sy1) * (int)step / div + (int)sy1), (short)(((int)sa2 - (int)sa1) * (int)step / div + (int)sa1));
 		}
 		return;
 	}

@@ -12,6 +12,8 @@ public unsafe class PathTests : Stage
 			Assert.Equal(new[] { 10 * k, 10 + 10 * k, 32 * k }, new int[] { p[0], p[1], p[2] });
 		}
 		Assert.Equal(0, *(short*)At(f, 6) + *(short*)At(f, 42));
+		Module.si(f, 9, 9, 7, 40, 8, 50, 5, 128);
+		Assert.Equal(new[] { 7, 8, 5 }, new int[] { *(short*)At(f, 54), *(short*)At(f, 56), *(short*)At(f, 58) });
 	}
 
 	[Fact]
