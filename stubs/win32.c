@@ -12,8 +12,8 @@
 #include <unistd.h>
 
 typedef struct { int x, y; } POINT;
-typedef struct { void *hwnd; unsigned message; unsigned wParam; int lParam; unsigned time; POINT pt; } MSG;
-typedef int (*WNDPROC)(void *, unsigned, unsigned, int);
+typedef struct { void *hwnd; unsigned message; uintptr_t wParam; intptr_t lParam; unsigned time; POINT pt; } MSG;
+typedef intptr_t (*WNDPROC)(void *, unsigned, uintptr_t, intptr_t);
 typedef struct {
 	unsigned style; WNDPROC lpfnWndProc; int cbClsExtra, cbWndExtra;
 	void *hInstance, *hIcon, *hCursor, *hbrBackground; const char *lpszMenuName, *lpszClassName;
@@ -302,7 +302,7 @@ int GetMessageA(MSG *m, void *h, unsigned min, unsigned max)
 		m->message = WM_QUIT;
 		m->wParam = quit ? quit_code : 0;
 		quit = 0;
-		lg("GetMessageA -> WM_QUIT %u", m->wParam);
+		lg("GetMessageA -> WM_QUIT %u", (unsigned)m->wParam);
 		return 0;
 	}
 	m->hwnd = tm_wnd;
@@ -332,7 +332,7 @@ int DispatchMessageA(const MSG *m)
 }
 
 /* WM_CLOSE destroys the window, which sends it WM_DESTROY; all else is ignored */
-int DefWindowProcA(void *h, unsigned msg, unsigned wp, int lp)
+intptr_t DefWindowProcA(void *h, unsigned msg, uintptr_t wp, intptr_t lp)
 {
 	OBJ *w = get(h, WINDOW);
 	lg("DefWindowProcA %d %x", (int)(intptr_t)h, msg);

@@ -10,7 +10,7 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint SetTimer(HWND__* p0, uint p1, uint p2, void* p3);
 
-	public unsafe delegate int WNDPROC(HWND__* p0, uint p1, uint p2, int p3);
+	public unsafe delegate long WNDPROC(HWND__* p0, uint p1, ulong p2, long p3);
 
 	public static WNDPROC wndproc;
 
@@ -53,7 +53,7 @@ internal partial class Module
 		{
 			Module.DispatchMessageA(&msg);
 		}
-		return *(int*)((ulong)(&msg) + 12UL);
+		return *(int*)((ulong)(&msg) + 16UL);
 	}
 
 	public unsafe static void ub(HDC__* hdc)
@@ -89,7 +89,7 @@ internal partial class Module
 		return p;
 	}
 
-	public unsafe static int WndProc(HWND__* hWnd, uint message, uint wParam, int lParam)
+	public unsafe static long WndProc(HWND__* hWnd, uint message, ulong wParam, long lParam)
 	{
 		if (message == 275U)
 		{

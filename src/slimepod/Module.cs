@@ -186,7 +186,7 @@ internal partial class Module
 	[DllImport("user32.dll")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int DefWindowProcA(HWND__* p0, uint p1, uint p2, int p3);
+	public unsafe static extern long DefWindowProcA(HWND__* p0, uint p1, ulong p2, long p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

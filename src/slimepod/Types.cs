@@ -140,7 +140,7 @@ internal struct tagRECT
 {
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 32)]
+[StructLayout(LayoutKind.Sequential, Size = 48)]
 [NativeCppClass]
 [MiscellaneousBits(64)]
 [DebugInfoInPDB]
