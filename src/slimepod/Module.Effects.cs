@@ -3,12 +3,12 @@ using System.Runtime.CompilerServices;
 internal partial class Module
 {
 	[SpecialName]
-	public unsafe static Ce_industry* qh(Ce_industry* a)
+	public unsafe static Ce_industry* effects_ctor(Ce_industry* a)
 	{
-		Module.qg((Ce_industry.Ce_math*)((ulong)((long)a + 7160L)));
-		Module.rh(a);
-		Module.rf(a);
-		Module.rg(a);
+		Module.fill_math((Ce_industry.Ce_math*)((ulong)((long)a + 7160L)));
+		Module.clear_palettes(a);
+		Module.clear_units(a);
+		Module.clear_patterns(a);
 		for (int i = 0; i < 32; i++)
 		{
 			*(int*)((ulong)((long)a + 16L) + (ulong)((long)((long)i << 2))) = (int)Module.CreateSolidBrush((uint)(i * 8) * 65793U);
@@ -17,7 +17,7 @@ internal partial class Module
 		return a;
 	}
 
-	public unsafe static void qv(Ce_industry* a, short c_p, short type, short start, short gra_pt, short fd_pt)
+	public unsafe static void set_pattern(Ce_industry* a, short c_p, short type, short start, short gra_pt, short fd_pt)
 	{
 		*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4))) = type;
 		*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 2UL) = start;
@@ -27,7 +27,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void qr(Ce_industry* a, HDC__** hdc, Ce_industry.Cunit* u)
+	public unsafe static void draw_unit(Ce_industry* a, HDC__** hdc, Ce_industry.Cunit* u)
 	{
 		int all = (int)(*(short*)((ulong)((long)a + 301042L)));
 		int t = all - (int)(*(short*)((ulong)((long)a + 301040L)));
@@ -50,8 +50,8 @@ internal partial class Module
 			int cx = (int)(*(short*)((ulong)((long)u + 12L))) + (int)(*(short*)((ulong)((long)u + 60L))) * t + dx;
 			int cy = (int)(*(short*)((ulong)((long)u + 20L))) + (int)(*(short*)((ulong)((long)u + 62L))) * t + dy;
 			int angle = ((int)(*(short*)((ulong)((long)u + 52L))) + (int)(*(short*)((ulong)((long)u + 54L))) * t + 128) & 511;
-			int radius = (int)Module.qp(a, *(short*)((ulong)((long)u + 44L)), *(short*)((ulong)((long)u + 46L)));
-			size = (int)Module.qp(a, *(short*)((ulong)((long)u + 28L)), *(short*)((ulong)((long)u + 30L)));
+			int radius = (int)Module.blend(a, *(short*)((ulong)((long)u + 44L)), *(short*)((ulong)((long)u + 46L)));
+			size = (int)Module.blend(a, *(short*)((ulong)((long)u + 28L)), *(short*)((ulong)((long)u + 30L)));
 			float c = *(float*)((ulong)((long)a + 9212L) + (ulong)((long)angle * 4L));
 			float s = *(float*)((ulong)((long)a + 7160L) + (ulong)((long)angle * 4L));
 			pt[0] = cx + (int)(c * (float)radius);
@@ -103,11 +103,11 @@ internal partial class Module
 		box[1] -= size;
 		box[2] += size;
 		box[3] += size;
-		if (Module.qz(a, *(tagRECT*)box, *(tagRECT*)((ulong)((long)a + 284L))) == 0)
+		if (Module.rects_overlap(a, *(tagRECT*)box, *(tagRECT*)((ulong)((long)a + 284L))) == 0)
 		{
 			return;
 		}
-		Module.qx(a, hdc, *(short*)((ulong)((long)u + 64L)), (short)t, (short)all, *(short*)((ulong)((long)a + 280L)));
+		Module.select_pattern(a, hdc, *(short*)((ulong)((long)u + 64L)), (short)t, (short)all, *(short*)((ulong)((long)a + 280L)));
 		switch (type)
 		{
 		case 0:
@@ -126,7 +126,7 @@ internal partial class Module
 		}
 		if (*(byte*)((ulong)((long)a + 301048L)) != 0)
 		{
-			int w = (int)Module.rk(a, u);
+			int w = (int)Module.pen_width(a, u);
 			int x1 = box[0] - w;
 			int y1 = box[1] - w;
 			int x2 = box[2] + w;
@@ -136,20 +136,20 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static int qz(Ce_industry* a, tagRECT r1, tagRECT r2)
+	public unsafe static int rects_overlap(Ce_industry* a, tagRECT r1, tagRECT r2)
 	{
 		int* p = (int*)(&r1);
 		int* q = (int*)(&r2);
 		return (p[0] <= q[2] && q[0] <= p[2] && p[1] <= q[3] && q[1] <= p[3]) ? 1 : 0;
 	}
 
-	public unsafe static void rr(Ce_industry* a, int create_level)
+	public unsafe static void create_unit(Ce_industry* a, int create_level)
 	{
 		if (*(int*)((ulong)((long)a + 298136L) + (ulong)((long)((long)create_level << 2))) >= 1000)
 		{
 			return;
 		}
-		short slot = Module.rz(a, (short)create_level);
+		short slot = Module.find_free_unit(a, (short)create_level);
 		Ce_industry.Cunit* u = (Ce_industry.Cunit*)((ulong)((long)a + 16984L) + (ulong)((long)create_level * 68000L) + (ulong)((long)((long)slot * 68L)));
 		*u = *(Ce_industry.Cunit*)((ulong)((long)a + 298160L));
 		*(int*)((ulong)((long)u + 4L)) = *(int*)((ulong)((long)a + 301008L) + (ulong)((long)create_level * 4L)) + *(int*)((ulong)((long)a + 298164L));

@@ -66,16 +66,16 @@ internal partial class Module
 		Module.SelectObject(Module.msgfaceDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgface.bmp"), 0U, 0, 0, 16U));
 		Module.msgmaskDC = Module.CreateCompatibleDC(hdc);
 		Module.SelectObject(Module.msgmaskDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgmask.bmp"), 0U, 0, 0, 16U));
-		Module.e_industry = Module.qh((Ce_industry*)Module.uc(301060));
+		Module.e_industry = Module.effects_ctor((Ce_industry*)Module.uc(301060));
 		Module.j_industry = Module.tj((Cj_industry*)Module.uc(20444));
 		Module.s_industry = Module.tv((Cs_industry*)Module.uc(3340));
 		Module.f_industry = Module.sg((Cf_industry*)Module.uc(57972));
 		fixed (HDC__** b = &Module.bfDC)
 		{
-			Module.rc(Module.e_industry, b, 0, 0, 640, 480);
+			Module.init_area(Module.e_industry, b, 0, 0, 640, 480);
 			Module.tg(Module.f_industry, b);
 		}
-		Module.sf(Module.e_industry, Module.j_industry);
+		Module.link_tiles(Module.e_industry, Module.j_industry);
 		Module.te(Module.f_industry, Module.j_industry);
 	}
 
@@ -96,7 +96,7 @@ internal partial class Module
 			fixed (HDC__** b = &Module.bfDC, g = &Module.bgDC, w = &Module.wndDC)
 			{
 				Module.tp(Module.j_industry, b, 0, 0, 640, 480, g, 0, 0);
-				Module.qq(Module.e_industry, b, 0, 3);
+				Module.draw_units(Module.e_industry, b, 0, 3);
 				if (Module.msg_mode >= 2 && Module.msg_mode <= 4)
 				{
 					Module.tt(Module.j_industry, 20, 240, 639, 479);
@@ -105,7 +105,7 @@ internal partial class Module
 				Module.tu(Module.j_industry, w, 0, 0, 640, 480, b, 0, 0);
 			}
 			Module.to(Module.j_industry);
-			Module.ql(Module.e_industry);
+			Module.next_frame(Module.e_industry);
 			Module.ua(Module.s_industry);
 			return 0;
 		}

@@ -306,7 +306,7 @@ internal partial class Module
 		return Module.tanf(_X);
 	}
 
-	public unsafe static void qg(Ce_industry.Ce_math* a)
+	public unsafe static void fill_math(Ce_industry.Ce_math* a)
 	{
 		for (int x = 0; x < 513; x++)
 		{
@@ -347,13 +347,13 @@ internal partial class Module
 		}
 	}
 
-	public unsafe static void qi(Ce_industry* a)
+	public unsafe static void effects_dtor(Ce_industry* a)
 	{
 	}
 
-	public unsafe static short qj(Ce_industry* a, int count, uint c1, uint c2)
+	public unsafe static short add_brushes(Ce_industry* a, int count, uint c1, uint c2)
 	{
-		int start = (int)Module.rd(a);
+		int start = (int)Module.find_free_brush(a);
 		short result;
 		if (count == 1)
 		{
@@ -379,9 +379,9 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static short qk(Ce_industry* a, int count, int size_1, int size_2, uint c1, uint c2)
+	public unsafe static short add_pens(Ce_industry* a, int count, int size_1, int size_2, uint c1, uint c2)
 	{
-		int start = (int)Module.re(a);
+		int start = (int)Module.find_free_pen(a);
 		int red1 = (int)((byte)c1);
 		int green1 = (int)((byte)((ushort)c1 >> 8));
 		int blue1 = (int)((byte)(c1 >> 16));
@@ -407,18 +407,18 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void ql(Ce_industry* a)
+	public unsafe static void next_frame(Ce_industry* a)
 	{
 		while (*(sbyte*)a == 1)
 		{
 		}
 		*(sbyte*)a = 1;
-		Module.ql(a, 0, 3);
+		Module.next_frame(a, 0, 3);
 		*(sbyte*)a = 0;
 		return;
 	}
 
-	public unsafe static short qn(Ce_industry* a, short gpt, short c, short mc, short s1, short s2)
+	public unsafe static short ease_size(Ce_industry* a, short gpt, short c, short mc, short s1, short s2)
 	{
 		short result;
 		if (gpt == 0 || s1 == s2)
@@ -448,9 +448,9 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static short qo(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short s1, short s2, short c_paturn, short count, short wait, short level)
+	public unsafe static short add_unit(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short s1, short s2, short c_paturn, short count, short wait, short level)
 	{
-		short slot = Module.rz(b, level);
+		short slot = Module.find_free_unit(b, level);
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y;
@@ -469,13 +469,13 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static short qp(Ce_industry* a, short p1, short p2)
+	public unsafe static short blend(Ce_industry* a, short p1, short p2)
 	{
 		short result = (short)((int)((float)((int)p2 - ((int)p2 - (int)p1) * *(float*)((ulong)((long)a + 301032L)))));
 		return result;
 	}
 
-	public unsafe static void qq(Ce_industry* a, HDC__** hdc, int first_level, int finish_level)
+	public unsafe static void draw_units(Ce_industry* a, HDC__** hdc, int first_level, int finish_level)
 	{
 		while (*(sbyte*)a == 1)
 		{
@@ -493,7 +493,7 @@ internal partial class Module
 					{
 						*(short*)((ulong)((long)a + 301040L)) = (short)(*(int*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L)) + 8UL) - *(int*)((ulong)((long)a + 301008L) + (ulong)((long)((long)i << 2))));
 						*(short*)((ulong)((long)a + 301042L)) = (short)(*(int*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L)) + 8UL) - *(int*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L)) + 4UL));
-						Module.qr(a, hdc, (Ce_industry.Cunit*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L))));
+						Module.draw_unit(a, hdc, (Ce_industry.Cunit*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L))));
 					}
 				}
 			}
@@ -508,7 +508,7 @@ internal partial class Module
 						{
 							*(short*)((ulong)((long)a + 301040L)) = (short)(*(int*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L)) + 8UL) - *(int*)((ulong)((long)a + 301008L) + (ulong)((long)((long)i << 2))));
 							*(short*)((ulong)((long)a + 301042L)) = (short)(*(int*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L)) + 8UL) - *(int*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L)) + 4UL));
-							Module.qr(a, hdc, (Ce_industry.Cunit*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L))));
+							Module.draw_unit(a, hdc, (Ce_industry.Cunit*)((ulong)((long)a + 16984L) + (ulong)((long)((long)i * 68000L)) + (ulong)((long)((long)unit * 68L))));
 						}
 					}
 					*(short*)((ulong)((long)a + 280L)) = (short)((int)(*(short*)((ulong)((long)a + 280L))) + 1);
@@ -519,7 +519,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void qs(Ce_industry* a, HDC__** hdc, int x1, int y1, int x2, int y2)
+	public unsafe static void make_work_dcs(Ce_industry* a, HDC__** hdc, int x1, int y1, int x2, int y2)
 	{
 		*(int*)((ulong)((long)a + 4L)) = (int)Module.CreateCompatibleDC(*hdc);
 		*(int*)((ulong)((long)a + 8L)) = (int)Module.CreateCompatibleDC(*hdc);
@@ -530,13 +530,13 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void qt(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short m_a, short m_ma, short s1, short s2, short c_paturn, short count, short wait, short level)
+	public unsafe static void add_unit_m(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short m_a, short m_ma, short s1, short s2, short c_paturn, short count, short wait, short level)
 	{
 		if (*(int*)((ulong)((long)b + 298136L) + (ulong)((long)((long)level << 2))) >= 1000)
 		{
 			return;
 		}
-		short slot = Module.rz(b, level);
+		short slot = Module.find_free_unit(b, level);
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y;
@@ -556,9 +556,9 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static short qu(Ce_industry* a, int gra_pt, int fd_pt, uint c1, uint c2, uint c3, uint c4)
+	public unsafe static short add_brush_fades(Ce_industry* a, int gra_pt, int fd_pt, uint c1, uint c2, uint c3, uint c4)
 	{
-		short start = Module.rd(a);
+		short start = Module.find_free_brush(a);
 		int red1 = (int)((byte)c1);
 		int green1 = (int)((byte)((ushort)c1 >> 8));
 		int blue1 = (int)((byte)(c1 >> 16));
@@ -597,13 +597,13 @@ internal partial class Module
 				toGreen = green2;
 				toBlue = blue2;
 			}
-			Module.qj(a, gra_pt, (uint)(byte)fromRed | (uint)(byte)fromGreen << 8 | (uint)(byte)fromBlue << 16, (uint)(byte)toRed | (uint)(byte)toGreen << 8 | (uint)(byte)toBlue << 16);
+			Module.add_brushes(a, gra_pt, (uint)(byte)fromRed | (uint)(byte)fromGreen << 8 | (uint)(byte)fromBlue << 16, (uint)(byte)toRed | (uint)(byte)toGreen << 8 | (uint)(byte)toBlue << 16);
 		}
 		short result = start;
 		return result;
 	}
 
-	public unsafe static void qx(Ce_industry* a, HDC__** hdc, short c_p, short c, short mc, short zzzzz)
+	public unsafe static void select_pattern(Ce_industry* a, HDC__** hdc, short c_p, short c, short mc, short zzzzz)
 	{
 		if (*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4))) == 0)
 		{
@@ -618,7 +618,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void qy(Ce_industry* a, int x1, int y1, int x2, int y2)
+	public unsafe static void set_area(Ce_industry* a, int x1, int y1, int x2, int y2)
 	{
 		*(int*)((ulong)((long)a + 284L)) = x1;
 		*(int*)((ulong)((long)a + 288L)) = y1;
@@ -627,9 +627,9 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static short rb(Ce_industry* a, int gra_pt, int fd_pt, uint c1, int s1, uint c2, int s2, uint c3, int s3, uint c4, int s4)
+	public unsafe static short add_pen_fades(Ce_industry* a, int gra_pt, int fd_pt, uint c1, int s1, uint c2, int s2, uint c3, int s3, uint c4, int s4)
 	{
-		int start = (int)Module.re(a);
+		int start = (int)Module.find_free_pen(a);
 		int red1 = (int)((byte)c1);
 		int green1 = (int)((byte)((ushort)c1 >> 8));
 		int blue1 = (int)((byte)(c1 >> 16));
@@ -674,20 +674,20 @@ internal partial class Module
 				toBlue = blue2;
 				toSize = s2;
 			}
-			Module.qk(a, gra_pt, fromSize, toSize, (uint)(byte)fromRed | (uint)(byte)fromGreen << 8 | (uint)(byte)fromBlue << 16, (uint)(byte)toRed | (uint)(byte)toGreen << 8 | (uint)(byte)toBlue << 16);
+			Module.add_pens(a, gra_pt, fromSize, toSize, (uint)(byte)fromRed | (uint)(byte)fromGreen << 8 | (uint)(byte)fromBlue << 16, (uint)(byte)toRed | (uint)(byte)toGreen << 8 | (uint)(byte)toBlue << 16);
 		}
 		short result = (short)start;
 		return result;
 	}
 
-	public unsafe static void rc(Ce_industry* a, HDC__** hdc, int x1, int y1, int x2, int y2)
+	public unsafe static void init_area(Ce_industry* a, HDC__** hdc, int x1, int y1, int x2, int y2)
 	{
-		Module.qy(a, x1, y1, x2, y2);
-		Module.qs(a, hdc, x1, y1, x2, y2);
+		Module.set_area(a, x1, y1, x2, y2);
+		Module.make_work_dcs(a, hdc, x1, y1, x2, y2);
 		return;
 	}
 
-	public unsafe static short rd(Ce_industry* a)
+	public unsafe static short find_free_brush(Ce_industry* a)
 	{
 		int index;
 		for (index = 0; *(sbyte*)((ulong)((long)a + 304L) + (ulong)((long)((long)index * 8L)) + 4UL) != 0; index++)
@@ -697,7 +697,7 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static short re(Ce_industry* a)
+	public unsafe static short find_free_pen(Ce_industry* a)
 	{
 		int index;
 		for (index = 0; *(sbyte*)((ulong)((long)a + 2632L) + (ulong)((long)((long)index * 8L)) + 4UL) != 0; index++)
@@ -707,7 +707,7 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void rf(Ce_industry* a)
+	public unsafe static void clear_units(Ce_industry* a)
 	{
 		for (int i = 0; i <= 3; i++)
 		{
@@ -721,7 +721,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rg(Ce_industry* a)
+	public unsafe static void clear_patterns(Ce_industry* a)
 	{
 		for (int i = 0; i < 256; i++)
 		{
@@ -734,7 +734,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rh(Ce_industry* a)
+	public unsafe static void clear_palettes(Ce_industry* a)
 	{
 		for (int i = 0; i < 256; i++)
 		{
@@ -747,7 +747,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static short rk(Ce_industry* a, Ce_industry.Cunit* z_unit)
+	public unsafe static short pen_width(Ce_industry* a, Ce_industry.Cunit* z_unit)
 	{
 		int result;
 		if (*(short*)((ulong)((long)a + 288984L) + (ulong)((long)(*(short*)((ulong)((long)z_unit + 64L))) << 4)) == 1)
@@ -761,9 +761,9 @@ internal partial class Module
 		return (short)result;
 	}
 
-	public unsafe static short rl(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short m_a, short m_ma, short s1, short s2, short s3, short s4, short c_paturn, short count, short wait, short level)
+	public unsafe static short add_unit_sizes(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short m_a, short m_ma, short s1, short s2, short s3, short s4, short c_paturn, short count, short wait, short level)
 	{
-		short slot = Module.rz(b, level);
+		short slot = Module.find_free_unit(b, level);
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y;
@@ -786,13 +786,13 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void rm(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short m_a, short m_ma, short s1, short s2, short s3, short s4, short c_paturn, short count, short wait, short level)
+	public unsafe static void add_unit_sizes_rand(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short m_a, short m_ma, short s1, short s2, short s3, short s4, short c_paturn, short count, short wait, short level)
 	{
 		if (*(int*)((ulong)((long)b + 298136L) + (ulong)((long)((long)level << 2))) >= 1000)
 		{
 			return;
 		}
-		short slot = Module.rz(b, level);
+		short slot = Module.find_free_unit(b, level);
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y;
@@ -815,13 +815,13 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rn(Ce_industry* a, short b_paturn, short x1, short y1, short x2, short y2, short x3, short y3, short x4, short y4, short ax1, short ay1, short ax2, short ay2, short ax3, short ay3, short ax4, short ay4, short mx, short my, short c_paturn, short count, short wait, short level)
+	public unsafe static void add_quad_moving(Ce_industry* a, short b_paturn, short x1, short y1, short x2, short y2, short x3, short y3, short x4, short y4, short ax1, short ay1, short ax2, short ay2, short ax3, short ay3, short ax4, short ay4, short mx, short my, short c_paturn, short count, short wait, short level)
 	{
 		if (*(int*)((ulong)((long)a + 298136L) + (ulong)((long)((long)level << 2))) >= 1000)
 		{
 			return;
 		}
-		short slot = Module.rz(a, level);
+		short slot = Module.find_free_unit(a, level);
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x1;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y1;
@@ -847,13 +847,13 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void ro(Ce_industry* a, short b_paturn, short x1, short y1, short x2, short y2, short x3, short y3, short x4, short y4, short mx, short my, short c_paturn, short count, short wait, short level)
+	public unsafe static void add_quad(Ce_industry* a, short b_paturn, short x1, short y1, short x2, short y2, short x3, short y3, short x4, short y4, short mx, short my, short c_paturn, short count, short wait, short level)
 	{
 		if (*(int*)((ulong)((long)a + 298136L) + (ulong)((long)((long)level << 2))) >= 1000)
 		{
 			return;
 		}
-		short slot = Module.rz(a, level);
+		short slot = Module.find_free_unit(a, level);
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x1;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y1;
@@ -871,13 +871,13 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rp(Ce_industry* a, short b_paturn, short x1, short y1, short x2, short y2, short x3, short y3, short x4, short y4, short mx, short my, short c_paturn, short count, short wait, short level)
+	public unsafe static void add_quad_rand(Ce_industry* a, short b_paturn, short x1, short y1, short x2, short y2, short x3, short y3, short x4, short y4, short mx, short my, short c_paturn, short count, short wait, short level)
 	{
 		if (*(int*)((ulong)((long)a + 298136L) + (ulong)((long)((long)level << 2))) >= 1000)
 		{
 			return;
 		}
-		short slot = Module.rz(a, level);
+		short slot = Module.find_free_unit(a, level);
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x1;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y1;
@@ -896,13 +896,13 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rq(Ce_industry* a, short b_paturn, short x1, short y1, short a1, short ma1, short r1, short ar1, short x2, short y2, short a2, short ma2, short r2, short ar2, short x3, short y3, short a3, short ma3, short r3, short ar3, short x4, short y4, short a4, short ma4, short r4, short ar4, short mx, short my, short c_paturn, short count, short wait, short level)
+	public unsafe static void add_quad_turning(Ce_industry* a, short b_paturn, short x1, short y1, short a1, short ma1, short r1, short ar1, short x2, short y2, short a2, short ma2, short r2, short ar2, short x3, short y3, short a3, short ma3, short r3, short ar3, short x4, short y4, short a4, short ma4, short r4, short ar4, short mx, short my, short c_paturn, short count, short wait, short level)
 	{
 		if (*(int*)((ulong)((long)a + 298136L) + (ulong)((long)((long)level << 2))) >= 1000)
 		{
 			return;
 		}
-		short slot = Module.rz(a, level);
+		short slot = Module.find_free_unit(a, level);
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L))) = b_paturn;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 12UL) = x1;
 		*(short*)((ulong)((long)a + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 20UL) = y1;
@@ -936,7 +936,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rs(Ce_industry* a)
+	public unsafe static void clear_work_unit(Ce_industry* a)
 	{
 		for (int i = 0; i < 4; i++)
 		{
@@ -956,7 +956,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rt(Ce_industry* a, int pointa)
+	public unsafe static void clear_template(Ce_industry* a, int pointa)
 	{
 		for (int i = 0; i < 3; i++)
 		{
@@ -979,9 +979,9 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void ru(Ce_industry* a, int pointa, int units, int create_level)
+	public unsafe static void create_units(Ce_industry* a, int pointa, int units, int create_level)
 	{
-		Module.rs(a);
+		Module.clear_work_unit(a);
 		int axis;
 		for (int i = 1; i <= units; i++)
 		{
@@ -1000,12 +1000,12 @@ internal partial class Module
 			*(int*)((ulong)((long)a + 298168L)) = *(int*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 8UL) + Module.rand() % (*(int*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 144UL) + 1) + *(int*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 76UL) * i / units;
 			*(short*)((ulong)((long)a + 298220L)) = (short)((int)(*(short*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 60UL)) + Module.rand() % ((int)(*(short*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 196UL)) + 1) + (int)(*(short*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 128UL)) * i / units);
 			*(short*)((ulong)((long)a + 298222L)) = (short)((int)(*(short*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 62UL)) + Module.rand() % ((int)(*(short*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 198UL)) + 1) + (int)(*(short*)((ulong)((long)a + 298228L) + (ulong)((long)((long)pointa * 204L)) + 130UL)) * i / units);
-			Module.rr(a, create_level);
+			Module.create_unit(a, create_level);
 		}
 		return;
 	}
 
-	public unsafe static void rv(Ce_industry* a, int pointa, int count, uint c1, uint c2)
+	public unsafe static void set_brushes(Ce_industry* a, int pointa, int count, uint c1, uint c2)
 	{
 		int start = pointa;
 		if (count == 1)
@@ -1030,7 +1030,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rw(Ce_industry* a, int pointa, int count, uint c1, int size_1, uint c2, int size_2)
+	public unsafe static void set_pens(Ce_industry* a, int pointa, int count, uint c1, int size_1, uint c2, int size_2)
 	{
 		int start = pointa;
 		int red1 = (int)((byte)c1);
@@ -1055,7 +1055,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void rx(Ce_industry* a, short count, short renge)
+	public unsafe static void start_quake(Ce_industry* a, short count, short renge)
 	{
 		*(short*)((ulong)((long)a + 301002L)) = count;
 		*(short*)((ulong)((long)a + 301000L)) = count;
@@ -1063,13 +1063,13 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void ry(Ce_industry* a, short level, short gra_pt)
+	public unsafe static void set_passes(Ce_industry* a, short level, short gra_pt)
 	{
 		*(short*)((ulong)((long)a + 272L) + (ulong)((long)((long)level << 1))) = gra_pt;
 		return;
 	}
 
-	public unsafe static short rz(Ce_industry* a, short level)
+	public unsafe static short find_free_unit(Ce_industry* a, short level)
 	{
 		short remaining = 999;
 		while (*(int*)((ulong)((long)a + 16984L) + (ulong)((long)((long)level * 68000L)) + (ulong)((long)((long)(*(short*)((ulong)((long)a + 301024L) + (ulong)((long)((long)level << 1)))) * 68L)) + 8UL) >= *(int*)((ulong)((long)a + 301008L) + (ulong)((long)((long)level << 2))) && remaining > 0)
@@ -1085,7 +1085,7 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void ql(Ce_industry* a, short l1, short l2)
+	public unsafe static void next_frame(Ce_industry* a, short l1, short l2)
 	{
 		for (short level = l1; level <= l2; level += 1)
 		{
@@ -1098,7 +1098,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void sb(Ce_industry* a, HDC__** hdc, short x1, short y1, short x2, short y2)
+	public unsafe static void set_fade_rect(Ce_industry* a, HDC__** hdc, short x1, short y1, short x2, short y2)
 	{
 		*(int*)((ulong)((long)a + 300268L)) = (int)x1;
 		*(int*)((ulong)((long)a + 300272L)) = (int)y1;
@@ -1107,9 +1107,9 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void sc(Ce_industry* a, HDC__** hdc, short alpha_p)
+	public unsafe static void draw_fade(Ce_industry* a, HDC__** hdc, short alpha_p)
 	{
-		if (Module.qz(a, *(tagRECT*)((ulong)((long)a + 300268L)), *(tagRECT*)((ulong)((long)a + 284L))) == 0)
+		if (Module.rects_overlap(a, *(tagRECT*)((ulong)((long)a + 300268L)), *(tagRECT*)((ulong)((long)a + 284L))) == 0)
 		{
 			return;
 		}
@@ -1128,7 +1128,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void se(Ce_industry* a)
+	public unsafe static void stop_units(Ce_industry* a)
 	{
 		for (int i = 0; i <= 3; i++)
 		{
@@ -1140,7 +1140,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void sf(Ce_industry* a, Cj_industry* j_industry)
+	public unsafe static void link_tiles(Ce_industry* a, Cj_industry* j_industry)
 	{
 		*(sbyte*)((ulong)((long)a + 301048L)) = 1;
 		*(long*)((ulong)((long)a + 301052L)) = (long)j_industry;
