@@ -131,7 +131,7 @@ internal partial class Module
 			int y1 = box[1] - w;
 			int x2 = box[2] + w;
 			int y2 = box[3] + w;
-			Module.tt((Cj_industry*)(*(long*)((ulong)((long)a + 301052L))), (x1 < *(int*)((ulong)((long)a + 284L))) ? (*(int*)((ulong)((long)a + 284L))) : x1, (y1 < *(int*)((ulong)((long)a + 288L))) ? (*(int*)((ulong)((long)a + 288L))) : y1, (x2 > *(int*)((ulong)((long)a + 292L))) ? (*(int*)((ulong)((long)a + 292L))) : x2, (y2 > *(int*)((ulong)((long)a + 296L))) ? (*(int*)((ulong)((long)a + 296L))) : y2);
+			Module.mark_rect((Cj_industry*)(*(long*)((ulong)((long)a + 301052L))), (x1 < *(int*)((ulong)((long)a + 284L))) ? (*(int*)((ulong)((long)a + 284L))) : x1, (y1 < *(int*)((ulong)((long)a + 288L))) ? (*(int*)((ulong)((long)a + 288L))) : y1, (x2 > *(int*)((ulong)((long)a + 292L))) ? (*(int*)((ulong)((long)a + 292L))) : x2, (y2 > *(int*)((ulong)((long)a + 296L))) ? (*(int*)((ulong)((long)a + 296L))) : y2);
 		}
 		return;
 	}

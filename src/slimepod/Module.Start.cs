@@ -67,16 +67,16 @@ internal partial class Module
 		Module.msgmaskDC = Module.CreateCompatibleDC(hdc);
 		Module.SelectObject(Module.msgmaskDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgmask.bmp"), 0U, 0, 0, 16U));
 		Module.e_industry = Module.effects_ctor((Ce_industry*)Module.uc(301060));
-		Module.j_industry = Module.tj((Cj_industry*)Module.uc(20444));
+		Module.j_industry = Module.tiles_ctor((Cj_industry*)Module.uc(20444));
 		Module.s_industry = Module.tv((Cs_industry*)Module.uc(3340));
 		Module.f_industry = Module.sg((Cf_industry*)Module.uc(57972));
 		fixed (HDC__** b = &Module.bfDC)
 		{
 			Module.init_area(Module.e_industry, b, 0, 0, 640, 480);
-			Module.tg(Module.f_industry, b);
+			Module.set_buffer_dc(Module.f_industry, b);
 		}
 		Module.link_tiles(Module.e_industry, Module.j_industry);
-		Module.te(Module.f_industry, Module.j_industry);
+		Module.link_tiles(Module.f_industry, Module.j_industry);
 	}
 
 	public unsafe static void* uc(int size)
@@ -95,16 +95,16 @@ internal partial class Module
 		{
 			fixed (HDC__** b = &Module.bfDC, g = &Module.bgDC, w = &Module.wndDC)
 			{
-				Module.tp(Module.j_industry, b, 0, 0, 640, 480, g, 0, 0);
+				Module.restore_tiles(Module.j_industry, b, 0, 0, 640, 480, g, 0, 0);
 				Module.draw_units(Module.e_industry, b, 0, 3);
 				if (Module.msg_mode >= 2 && Module.msg_mode <= 4)
 				{
-					Module.tt(Module.j_industry, 20, 240, 639, 479);
+					Module.mark_rect(Module.j_industry, 20, 240, 639, 479);
 				}
 				Module.drawmsg();
-				Module.tu(Module.j_industry, w, 0, 0, 640, 480, b, 0, 0);
+				Module.show_tiles(Module.j_industry, w, 0, 0, 640, 480, b, 0, 0);
 			}
-			Module.to(Module.j_industry);
+			Module.flip_tiles(Module.j_industry);
 			Module.next_frame(Module.e_industry);
 			Module.ua(Module.s_industry);
 			return 0;

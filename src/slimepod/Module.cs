@@ -1123,7 +1123,7 @@ internal partial class Module
 		Module.BitBlt(*hdc, *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300272L)), *(int*)((ulong)((long)a + 300276L)) - *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300280L)) - *(int*)((ulong)((long)a + 300272L)), (HDC__*)(*(int*)((ulong)((long)a + 4L))), 0, 0, 8913094U);
 		if (*(byte*)((ulong)((long)a + 301048L)) != 0)
 		{
-			Module.tt((Cj_industry*)(*(long*)((ulong)((long)a + 301052L))), *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300272L)), *(int*)((ulong)((long)a + 300276L)), *(int*)((ulong)((long)a + 300280L)));
+			Module.mark_rect((Cj_industry*)(*(long*)((ulong)((long)a + 301052L))), *(int*)((ulong)((long)a + 300268L)), *(int*)((ulong)((long)a + 300272L)), *(int*)((ulong)((long)a + 300276L)), *(int*)((ulong)((long)a + 300280L)));
 		}
 		return;
 	}
@@ -1248,21 +1248,21 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void te(Cf_industry* a, Cj_industry* j_indus)
+	public unsafe static void link_tiles(Cf_industry* a, Cj_industry* j_indus)
 	{
 		*(sbyte*)((ulong)((long)a + 51764L)) = 1;
 		*(uint*)((ulong)((long)a + 51760L)) = (uint)j_indus;
 		return;
 	}
 
-	public unsafe static void tg(Cf_industry* a, HDC__** buffer_dc)
+	public unsafe static void set_buffer_dc(Cf_industry* a, HDC__** buffer_dc)
 	{
 		*(int*)((ulong)((long)a + 57948L)) = (int)((uint)buffer_dc);
 		return;
 	}
 
 	[SpecialName]
-	public unsafe static Cj_industry* tj(Cj_industry* a)
+	public unsafe static Cj_industry* tiles_ctor(Cj_industry* a)
 	{
 		*(int*)((ulong)((long)a + 16004L)) = 0;
 		*(int*)((ulong)((long)a + 16008L)) = 1;
@@ -1279,12 +1279,12 @@ internal partial class Module
 		return a;
 	}
 
-	public unsafe static void tk(Cj_industry* a)
+	public unsafe static void tiles_dtor(Cj_industry* a)
 	{
 		return;
 	}
 
-	public unsafe static void tl(Cj_industry* a, int level)
+	public unsafe static void clear_tiles(Cj_industry* a, int level)
 	{
 		for (int i = 0; i < 45; i++)
 		{
@@ -1298,14 +1298,14 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void tm(Cj_industry* a, int level, HDC__** putdc, int x1, int y1, int x2, int y2, HDC__** outdc, int x3, int y3)
+	public unsafe static void copy_tiles(Cj_industry* a, int level, HDC__** putdc, int x1, int y1, int x2, int y2, HDC__** outdc, int x3, int y3)
 	{
 		if (*(sbyte*)((ulong)((long)a + 20440L) + (ulong)((long)level)) != 0)
 		{
 			Module.BitBlt(*putdc, x1, y1, x2 - x1, y2 - y1, *outdc, x3, y3, 13369376U);
 			return;
 		}
-		if (Module.tq(a, level, x1, y1, x2, y2))
+		if (Module.tile_rects(a, level, x1, y1, x2, y2))
 		{
 			for (int i = 0; i < *(int*)a; i++)
 			{
@@ -1315,14 +1315,14 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void tn(Cj_industry* a, HDC__** putdc, int x1, int y1, int x2, int y2, HDC__** outdc, int x3, int y3)
+	public unsafe static void copy_changed(Cj_industry* a, HDC__** putdc, int x1, int y1, int x2, int y2, HDC__** outdc, int x3, int y3)
 	{
 		if (*(sbyte*)((ulong)((long)a + 20440L)) != 0 || *(sbyte*)((ulong)((long)a + 20441L)) != 0)
 		{
 			Module.BitBlt(*putdc, x1, y1, x2 - x1, y2 - y1, *outdc, x3, y3, 13369376U);
 			return;
 		}
-		if (Module.tr(a, x1, y1, x2, y2))
+		if (Module.changed_rects(a, x1, y1, x2, y2))
 		{
 			for (int i = 0; i < *(int*)a; i++)
 			{
@@ -1332,22 +1332,22 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void to(Cj_industry* a)
+	public unsafe static void flip_tiles(Cj_industry* a)
 	{
 		*(int*)((ulong)((long)a + 16004L)) = ((*(int*)((ulong)((long)a + 16004L)) == 0) ? 1 : 0);
 		*(int*)((ulong)((long)a + 16008L)) = ((*(int*)((ulong)((long)a + 16008L)) == 0) ? 1 : 0);
-		Module.tl(a, *(int*)((ulong)((long)a + 16008L)));
+		Module.clear_tiles(a, *(int*)((ulong)((long)a + 16008L)));
 		return;
 	}
 
-	public unsafe static void tp(Cj_industry* a, HDC__** @out, int x1, int y1, int x2, int y2, HDC__** indc, int x3, int y3)
+	public unsafe static void restore_tiles(Cj_industry* a, HDC__** @out, int x1, int y1, int x2, int y2, HDC__** indc, int x3, int y3)
 	{
-		Module.tm(a, *(int*)((ulong)((long)a + 16004L)), @out, x1, y1, x2, y2, indc, x3, y3);
+		Module.copy_tiles(a, *(int*)((ulong)((long)a + 16004L)), @out, x1, y1, x2, y2, indc, x3, y3);
 		return;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static bool tq(Cj_industry* a, int level, int x1, int y1, int x2, int y2)
+	public unsafe static bool tile_rects(Cj_industry* a, int level, int x1, int y1, int x2, int y2)
 	{
 		int runStart = 0;
 		if (x1 < 0)
@@ -1444,7 +1444,7 @@ internal partial class Module
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static bool tr(Cj_industry* a, int x1, int y1, int x2, int y2)
+	public unsafe static bool changed_rects(Cj_industry* a, int x1, int y1, int x2, int y2)
 	{
 		int runStart = 0;
 		if (x1 < 0)
@@ -1541,7 +1541,7 @@ internal partial class Module
 		return result != 0;
 	}
 
-	public unsafe static void ts(Cj_industry* a, int level, int x1, int y1, int x2, int y2)
+	public unsafe static void mark_tiles(Cj_industry* a, int level, int x1, int y1, int x2, int y2)
 	{
 		if (*(sbyte*)((ulong)((long)a + 20440L) + (ulong)((long)level)) != 0)
 		{
@@ -1570,7 +1570,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void tt(Cj_industry* a, int x1, int y1, int x2, int y2)
+	public unsafe static void mark_rect(Cj_industry* a, int x1, int y1, int x2, int y2)
 	{
 		if (x1 < 0)
 		{
@@ -1580,13 +1580,13 @@ internal partial class Module
 		{
 			y1 = 0;
 		}
-		Module.ts(a, *(int*)((ulong)((long)a + 16008L)), x1, y1, x2, y2);
+		Module.mark_tiles(a, *(int*)((ulong)((long)a + 16008L)), x1, y1, x2, y2);
 		return;
 	}
 
-	public unsafe static void tu(Cj_industry* a, HDC__** @out, int x1, int y1, int x2, int y2, HDC__** @in, int x3, int y3)
+	public unsafe static void show_tiles(Cj_industry* a, HDC__** @out, int x1, int y1, int x2, int y2, HDC__** @in, int x3, int y3)
 	{
-		Module.tn(a, @out, x1, y1, x2, y2, @in, x3, y3);
+		Module.copy_changed(a, @out, x1, y1, x2, y2, @in, x3, y3);
 		return;
 	}
 
