@@ -1,6 +1,6 @@
 internal partial class Module
 {
-	public unsafe static void tx(Cs_industry* a, short nomber, sbyte* name, int wait, int priority)
+	public unsafe static void set_sound(Cs_industry* a, short nomber, sbyte* name, int wait, int priority)
 	{
 		int i;
 		for (i = 0; i < 31 && name[i] != 0; i++)

@@ -68,7 +68,7 @@ internal partial class Module
 		Module.SelectObject(Module.msgmaskDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgmask.bmp"), 0U, 0, 0, 16U));
 		Module.e_industry = Module.effects_ctor((Ce_industry*)Module.uc(301060));
 		Module.j_industry = Module.tiles_ctor((Cj_industry*)Module.uc(20444));
-		Module.s_industry = Module.tv((Cs_industry*)Module.uc(3340));
+		Module.s_industry = Module.sounds_ctor((Cs_industry*)Module.uc(3340));
 		Module.f_industry = Module.sg((Cf_industry*)Module.uc(57972));
 		fixed (HDC__** b = &Module.bfDC)
 		{
@@ -106,7 +106,7 @@ internal partial class Module
 			}
 			Module.flip_tiles(Module.j_industry);
 			Module.next_frame(Module.e_industry);
-			Module.ua(Module.s_industry);
+			Module.tick_sounds(Module.s_industry);
 			return 0;
 		}
 		if (message == 2U)

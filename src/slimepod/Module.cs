@@ -1591,18 +1591,18 @@ internal partial class Module
 	}
 
 	[SpecialName]
-	public unsafe static Cs_industry* tv(Cs_industry* a)
+	public unsafe static Cs_industry* sounds_ctor(Cs_industry* a)
 	{
 		*(short*)((ulong)((long)a + 3336L)) = 1;
 		return a;
 	}
 
-	public unsafe static void tw(Cs_industry* a)
+	public unsafe static void sounds_dtor(Cs_industry* a)
 	{
 		return;
 	}
 
-	public unsafe static void ty(Cs_industry* a, short nomber, sbyte power)
+	public unsafe static void play_sound(Cs_industry* a, short nomber, sbyte power)
 	{
 		if (*(short*)((ulong)((long)a + 3336L)) == 0)
 		{
@@ -1623,7 +1623,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void tz(Cs_industry* a, short number, short count)
+	public unsafe static void queue_sound(Cs_industry* a, short number, short count)
 	{
 		ushort slot = 0;
 		sbyte used = *(sbyte*)((ulong)((long)a + (long)slot * 12L));
@@ -1642,7 +1642,7 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void ua(Cs_industry* a)
+	public unsafe static void tick_sounds(Cs_industry* a)
 	{
 		for (short slot = 0; slot < 64; slot += 1)
 		{
@@ -1652,7 +1652,7 @@ internal partial class Module
 				if (*(int*)((ulong)((long)a + (long)slot * 12L + 4L)) <= 0)
 				{
 					*(sbyte*)((ulong)((long)a + (long)slot * 12L)) = 0;
-					Module.ty(a, (short)(*(sbyte*)((ulong)((long)a + (long)slot * 12L + 8L))), 0);
+					Module.play_sound(a, (short)(*(sbyte*)((ulong)((long)a + (long)slot * 12L + 8L))), 0);
 				}
 			}
 		}
