@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 internal partial class Module
 {
 	[SpecialName]
-	public unsafe static Cf_industry* sg(Cf_industry* a)
+	public unsafe static Cf_industry* paths_ctor(Cf_industry* a)
 	{
 		int total = 0;
 		for (int i = 0; i <= 512; i++)
@@ -20,7 +20,7 @@ internal partial class Module
 		return a;
 	}
 
-	public unsafe static void si(Cf_industry* a, short nom, short x, short y, short angle)
+	public unsafe static void set_path(Cf_industry* a, short nom, short x, short y, short angle)
 	{
 		*(short*)((ulong)((long)a) + (ulong)((long)nom * 6L)) = x;
 		*(short*)((ulong)((long)a) + (ulong)((long)nom * 6L) + 2UL) = y;

@@ -69,7 +69,7 @@ internal partial class Module
 		Module.e_industry = Module.effects_ctor((Ce_industry*)Module.uc(301060));
 		Module.j_industry = Module.tiles_ctor((Cj_industry*)Module.uc(20444));
 		Module.s_industry = Module.sounds_ctor((Cs_industry*)Module.uc(3340));
-		Module.f_industry = Module.sg((Cf_industry*)Module.uc(57972));
+		Module.f_industry = Module.paths_ctor((Cf_industry*)Module.uc(57972));
 		fixed (HDC__** b = &Module.bfDC)
 		{
 			Module.init_area(Module.e_industry, b, 0, 0, 640, 480);

@@ -1147,22 +1147,22 @@ internal partial class Module
 		return;
 	}
 
-	public unsafe static void sh(Cf_industry* a)
+	public unsafe static void paths_dtor(Cf_industry* a)
 	{
 	}
 
-	public unsafe static void si(Cf_industry* a, short nom1, short nom2, short sx1, short sx2, short sy1, short sy2, short sa1, short sa2)
+	public unsafe static void set_path(Cf_industry* a, short nom1, short nom2, short sx1, short sx2, short sy1, short sy2, short sa1, short sa2)
 	{
 		short span = (short)(nom2 - nom1);
 		int div = (span != 0) ? ((int)span) : 1;
 		for (short step = 0; step <= span; step += 1)
 		{
-			Module.si(a, (short)(nom1 + step), (short)(((int)sx2 - (int)sx1) * (int)step / div + (int)sx1), (short)(((int)sy2 - (int)sy1) * (int)step / div + (int)sy1), (short)(((int)sa2 - (int)sa1) * (int)step / div + (int)sa1));
+			Module.set_path(a, (short)(nom1 + step), (short)(((int)sx2 - (int)sx1) * (int)step / div + (int)sx1), (short)(((int)sy2 - (int)sy1) * (int)step / div + (int)sy1), (short)(((int)sa2 - (int)sa1) * (int)step / div + (int)sa1));
 		}
 		return;
 	}
 
-	public unsafe static short sm(Cf_industry* a)
+	public unsafe static short find_free_record(Cf_industry* a)
 	{
 		short index = 0;
 		while (*(sbyte*)((ulong)((long)a + 1584L) + (ulong)((long)((long)index * 196L)) + 64UL) == 1)
@@ -1173,14 +1173,14 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void so(Cf_industry* a)
+	public unsafe static void rewind_records(Cf_industry* a)
 	{
 		*(short*)((ulong)((long)a + 57968L)) = 0;
 		return;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static bool sp(Cf_industry* a, short* unit_pointa, byte lv1, byte lv2)
+	public unsafe static bool next_record(Cf_industry* a, short* unit_pointa, byte lv1, byte lv2)
 	{
 		int found;
 		while (true)
@@ -1206,7 +1206,7 @@ internal partial class Module
 		return found != 0;
 	}
 
-	public unsafe static short sq(Cf_industry* a, short p1, short p2, short count, short count_max, sbyte type)
+	public unsafe static short ease(Cf_industry* a, short p1, short p2, short count, short count_max, sbyte type)
 	{
 		if (count_max == 0)
 		{

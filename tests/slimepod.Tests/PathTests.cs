@@ -3,32 +3,32 @@ using Xunit;
 public unsafe class PathTests : Stage
 {
 	[Fact]
-	public void SiFillsThePointsBetweenTwoEndsLinearly()
+	public void SetPathFillsThePointsBetweenTwoEndsLinearly()
 	{
-		Module.si(f, 2, 6, 0, 40, 10, 50, 0, 128);
+		Module.set_path(f, 2, 6, 0, 40, 10, 50, 0, 128);
 		for (int k = 0; k <= 4; k++)
 		{
 			short* p = (short*)At(f, (2 + k) * 6);
 			Assert.Equal(new[] { 10 * k, 10 + 10 * k, 32 * k }, new int[] { p[0], p[1], p[2] });
 		}
 		Assert.Equal(0, *(short*)At(f, 6) + *(short*)At(f, 42));
-		Module.si(f, 9, 9, 7, 40, 8, 50, 5, 128);
+		Module.set_path(f, 9, 9, 7, 40, 8, 50, 5, 128);
 		Assert.Equal(new[] { 7, 8, 5 }, new int[] { *(short*)At(f, 54), *(short*)At(f, 56), *(short*)At(f, 58) });
 	}
 
 	[Fact]
-	public void SqEasesBetweenP1AndP2InFiveModes()
+	public void EaseMovesBetweenP1AndP2InFiveModes()
 	{
-		Assert.Equal(100, Module.sq(f, 100, 0, 7, 10, 0));
-		Assert.Equal(new short[] { 0, 50, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 1), Module.sq(f, 100, 0, 5, 10, 1), Module.sq(f, 100, 0, 10, 10, 1) });
-		Assert.Equal(new short[] { 100, 60, 0, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 2), Module.sq(f, 100, 0, 2, 10, 2), Module.sq(f, 100, 0, 5, 10, 2), Module.sq(f, 100, 0, 10, 10, 2) });
-		Assert.Equal(new short[] { 0, 17, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 3), Module.sq(f, 100, 0, 5, 10, 3), Module.sq(f, 100, 0, 10, 10, 3) });
-		Assert.Equal(new short[] { 0, 82, 100 }, new[] { Module.sq(f, 100, 0, 0, 10, 4), Module.sq(f, 100, 0, 5, 10, 4), Module.sq(f, 100, 0, 10, 10, 4) });
-		Assert.Equal(new short[] { 0, 100, 0 }, new[] { Module.sq(f, 100, 0, -5, 10, 1), Module.sq(f, 100, 0, 1, 0, 1), Module.sq(f, 100, 0, 5, 10, 9) });
+		Assert.Equal(100, Module.ease(f, 100, 0, 7, 10, 0));
+		Assert.Equal(new short[] { 0, 50, 100 }, new[] { Module.ease(f, 100, 0, 0, 10, 1), Module.ease(f, 100, 0, 5, 10, 1), Module.ease(f, 100, 0, 10, 10, 1) });
+		Assert.Equal(new short[] { 100, 60, 0, 100 }, new[] { Module.ease(f, 100, 0, 0, 10, 2), Module.ease(f, 100, 0, 2, 10, 2), Module.ease(f, 100, 0, 5, 10, 2), Module.ease(f, 100, 0, 10, 10, 2) });
+		Assert.Equal(new short[] { 0, 17, 100 }, new[] { Module.ease(f, 100, 0, 0, 10, 3), Module.ease(f, 100, 0, 5, 10, 3), Module.ease(f, 100, 0, 10, 10, 3) });
+		Assert.Equal(new short[] { 0, 82, 100 }, new[] { Module.ease(f, 100, 0, 0, 10, 4), Module.ease(f, 100, 0, 5, 10, 4), Module.ease(f, 100, 0, 10, 10, 4) });
+		Assert.Equal(new short[] { 0, 100, 0 }, new[] { Module.ease(f, 100, 0, -5, 10, 1), Module.ease(f, 100, 0, 1, 0, 1), Module.ease(f, 100, 0, 5, 10, 9) });
 	}
 
 	[Fact]
-	public void SpWalksUsedRecordsOfTheAskedLevelsAndSmFindsTheFirstFree()
+	public void NextRecordWalksUsedRecordsOfTheAskedLevelsAndFindFreeRecordFindsTheFirstFree()
 	{
 		byte[][] used = { new byte[] { 0, 1, 1 }, new byte[] { 1, 2, 1 }, new byte[] { 3, 1, 2 } };
 		foreach (byte[] r in used)
@@ -38,7 +38,7 @@ public unsafe class PathTests : Stage
 			p[1] = r[1];
 			p[2] = r[2];
 		}
-		Assert.Equal(2, Module.sm(f));
+		Assert.Equal(2, Module.find_free_record(f));
 		Assert.Equal(new short[] { 0, 3, -1 }, Walk(1, 0));
 		Assert.Equal(new short[] { 0, 1, -1 }, Walk(0, 1));
 		Assert.Equal(new short[] { 0, 1, 3, -1 }, Walk(0, 0));
@@ -46,10 +46,10 @@ public unsafe class PathTests : Stage
 
 	short[] Walk(byte lv1, byte lv2)
 	{
-		Module.so(f);
+		Module.rewind_records(f);
 		var found = new System.Collections.Generic.List<short>();
 		short u;
-		while (Module.sp(f, &u, lv1, lv2))
+		while (Module.next_record(f, &u, lv1, lv2))
 		{
 			found.Add(u);
 		}
