@@ -46,7 +46,7 @@ internal partial class Module
 		Module.mainwnd = Module.CreateWindowExA(0U, name, name, 13238272U, 0, 0, 640, 480, null, null, hInstance, null);
 		Module.ShowWindow(Module.mainwnd, nCmdShow);
 		Module.wndDC = Module.GetDC(Module.mainwnd);
-		Module.ub(Module.wndDC);
+		Module.setup(Module.wndDC);
 		Module.SetTimer(Module.mainwnd, 1U, 33U, null);
 		tagMSG msg;
 		while (Module.GetMessageA(&msg, null, 0U, 0U) != 0)
@@ -56,7 +56,7 @@ internal partial class Module
 		return *(int*)((ulong)(&msg) + 16UL);
 	}
 
-	public unsafe static void ub(HDC__* hdc)
+	public unsafe static void setup(HDC__* hdc)
 	{
 		Module.bfDC = Module.CreateCompatibleDC(hdc);
 		Module.SelectObject(Module.bfDC, Module.CreateCompatibleBitmap(hdc, 640, 480));
@@ -66,10 +66,10 @@ internal partial class Module
 		Module.SelectObject(Module.msgfaceDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgface.bmp"), 0U, 0, 0, 16U));
 		Module.msgmaskDC = Module.CreateCompatibleDC(hdc);
 		Module.SelectObject(Module.msgmaskDC, Module.LoadImageA(null, (sbyte*)(void*)Marshal.StringToHGlobalAnsi(AppDomain.CurrentDomain.BaseDirectory + "msgmask.bmp"), 0U, 0, 0, 16U));
-		Module.e_industry = Module.effects_ctor((Ce_industry*)Module.uc(301060));
-		Module.j_industry = Module.tiles_ctor((Cj_industry*)Module.uc(20444));
-		Module.s_industry = Module.sounds_ctor((Cs_industry*)Module.uc(3340));
-		Module.f_industry = Module.paths_ctor((Cf_industry*)Module.uc(57972));
+		Module.e_industry = Module.effects_ctor((Ce_industry*)Module.alloc_zeroed(sizeof(Ce_industry)));
+		Module.j_industry = Module.tiles_ctor((Cj_industry*)Module.alloc_zeroed(sizeof(Cj_industry)));
+		Module.s_industry = Module.sounds_ctor((Cs_industry*)Module.alloc_zeroed(sizeof(Cs_industry)));
+		Module.f_industry = Module.paths_ctor((Cf_industry*)Module.alloc_zeroed(sizeof(Cf_industry)));
 		fixed (HDC__** b = &Module.bfDC)
 		{
 			Module.init_area(Module.e_industry, b, 0, 0, 640, 480);
@@ -79,7 +79,7 @@ internal partial class Module
 		Module.link_tiles(Module.f_industry, Module.j_industry);
 	}
 
-	public unsafe static void* uc(int size)
+	public unsafe static void* alloc_zeroed(int size)
 	{
 		byte* p = (byte*)(void*)Marshal.AllocHGlobal(size);
 		for (int i = 0; i < size; i++)

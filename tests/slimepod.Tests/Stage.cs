@@ -6,8 +6,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Sets the engine up as the start does (Module.ub: qh, tj, tv, sg, rc, sf, te, tg) and reads the
-// Win32 stand-in's log, one file per test.
+// Sets the engine up as the start does (Module.setup: the four constructors, init_area, link_tiles,
+// set_buffer_dc) and reads the Win32 stand-in's log, one file per test.
 public unsafe class Stage : IDisposable
 {
 	readonly string log = Path.GetTempFileName();
@@ -20,7 +20,7 @@ public unsafe class Stage : IDisposable
 	public Stage()
 	{
 		Environment.SetEnvironmentVariable("WIN32_STUB_LOG", log);
-		Module.ub(Module.CreateCompatibleDC(null));
+		Module.setup(Module.CreateCompatibleDC(null));
 		e = Module.e_industry;
 		j = Module.j_industry;
 		s = Module.s_industry;
