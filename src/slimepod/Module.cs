@@ -603,17 +603,17 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void select_pattern(Ce_industry* a, HDC__** hdc, short c_p, short c, short mc, short zzzzz)
+	public unsafe static void select_pattern(Ce_industry* a, HDC__** hdc, short c_p, short c, short mc, short pass)
 	{
 		if (*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4))) == 0)
 		{
 			Module.SelectObject(*hdc, Module.GetStockObject(5));
-			Module.SelectObject(*hdc, (void*)(*(int*)((ulong)((long)a + 2632L) + (ulong)((long)((int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 2UL)) + (int)zzzzz + (int)((float)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 6UL)) * *(float*)((ulong)((long)a + 301036L))) * (int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 4UL))) * 8L))));
+			Module.SelectObject(*hdc, (void*)(*(int*)((ulong)((long)a + 2632L) + (ulong)((long)((int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 2UL)) + (int)pass + (int)((float)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 6UL)) * *(float*)((ulong)((long)a + 301036L))) * (int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 4UL))) * 8L))));
 		}
 		else
 		{
 			Module.SelectObject(*hdc, Module.GetStockObject(8));
-			Module.SelectObject(*hdc, (void*)(*(int*)((ulong)((long)a + 304L) + (ulong)((long)((int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 2UL)) + (int)zzzzz + (int)((float)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 6UL)) * *(float*)((ulong)((long)a + 301036L))) * (int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 4UL))) * 8L))));
+			Module.SelectObject(*hdc, (void*)(*(int*)((ulong)((long)a + 304L) + (ulong)((long)((int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 2UL)) + (int)pass + (int)((float)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 6UL)) * *(float*)((ulong)((long)a + 301036L))) * (int)(*(short*)((ulong)((long)a + 288984L) + (ulong)((long)((long)c_p << 4)) + 4UL))) * 8L))));
 		}
 		return;
 	}
