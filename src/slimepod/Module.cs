@@ -465,14 +465,12 @@ internal partial class Module
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 64UL) = c_paturn;
 		*(int*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 4UL) = *(int*)((ulong)((long)b + 301008L) + (ulong)((long)level * 4L)) + (int)wait;
 		*(int*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 8UL) = *(int*)((ulong)((long)b + 301008L) + (ulong)((long)level * 4L)) + (int)wait + (int)count;
-		short result = slot;
-		return result;
+		return slot;
 	}
 
 	public unsafe static short blend(Ce_industry* a, short p1, short p2)
 	{
-		short result = (short)((int)((float)((int)p2 - ((int)p2 - (int)p1) * *(float*)((ulong)((long)a + 301032L)))));
-		return result;
+		return (short)((int)(p2 - (p2 - p1) * *(float*)((ulong)((long)a + 301032L))));
 	}
 
 	public unsafe static void draw_units(Ce_industry* a, HDC__** hdc, int first_level, int finish_level)
@@ -599,8 +597,7 @@ internal partial class Module
 			}
 			Module.add_brushes(a, gra_pt, (uint)(byte)fromRed | (uint)(byte)fromGreen << 8 | (uint)(byte)fromBlue << 16, (uint)(byte)toRed | (uint)(byte)toGreen << 8 | (uint)(byte)toBlue << 16);
 		}
-		short result = start;
-		return result;
+		return start;
 	}
 
 	public unsafe static void select_pattern(Ce_industry* a, HDC__** hdc, short c_p, short c, short mc, short pass)
@@ -676,8 +673,7 @@ internal partial class Module
 			}
 			Module.add_pens(a, gra_pt, fromSize, toSize, (uint)(byte)fromRed | (uint)(byte)fromGreen << 8 | (uint)(byte)fromBlue << 16, (uint)(byte)toRed | (uint)(byte)toGreen << 8 | (uint)(byte)toBlue << 16);
 		}
-		short result = (short)start;
-		return result;
+		return (short)start;
 	}
 
 	public unsafe static void init_area(Ce_industry* a, HDC__** hdc, int x1, int y1, int x2, int y2)
@@ -693,8 +689,7 @@ internal partial class Module
 		for (index = 0; *(sbyte*)((ulong)((long)a + 304L) + (ulong)((long)((long)index * 8L)) + 4UL) != 0; index++)
 		{
 		}
-		short result = (short)index;
-		return result;
+		return (short)index;
 	}
 
 	public unsafe static short find_free_pen(Ce_industry* a)
@@ -703,8 +698,7 @@ internal partial class Module
 		for (index = 0; *(sbyte*)((ulong)((long)a + 2632L) + (ulong)((long)((long)index * 8L)) + 4UL) != 0; index++)
 		{
 		}
-		short result = (short)index;
-		return result;
+		return (short)index;
 	}
 
 	public unsafe static void clear_units(Ce_industry* a)
@@ -782,8 +776,7 @@ internal partial class Module
 		*(int*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 8UL) = (int)count + *(int*)((ulong)((long)b + 301008L) + (ulong)((long)level * 4L)) + (int)wait;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 36UL) = m_a;
 		*(short*)((ulong)((long)b + 16984L) + (ulong)((long)level * 68000L) + (ulong)((long)((long)slot * 68L)) + 38UL) = m_ma;
-		short result = slot;
-		return result;
+		return slot;
 	}
 
 	public unsafe static void add_unit_sizes_rand(Ce_industry* b, short b_paturn, short x, short y, short mx, short my, short a, short ma, short r1, short r2, short m_a, short m_ma, short s1, short s2, short s3, short s4, short c_paturn, short count, short wait, short level)
@@ -1081,8 +1074,7 @@ internal partial class Module
 			}
 			remaining -= 1;
 		}
-		short result = *(short*)((ulong)((long)a + 301024L) + (ulong)((long)((long)level << 1)));
-		return result;
+		return *(short*)((ulong)((long)a + 301024L) + (ulong)((long)((long)level << 1)));
 	}
 
 	public unsafe static void next_frame(Ce_industry* a, short l1, short l2)
@@ -1169,8 +1161,7 @@ internal partial class Module
 		{
 			index += 1;
 		}
-		short result = index;
-		return result;
+		return index;
 	}
 
 	public unsafe static void rewind_records(Cf_industry* a)
@@ -1725,13 +1716,11 @@ internal partial class Module
 
 	public static int gx(float point)
 	{
-		int result = (int)((double)(point * Module.renge_width));
-		return result;
+		return (int)(point * Module.renge_width);
 	}
 
 	public static int gy(float point)
 	{
-		int result = (int)((double)(point * Module.renge_height));
-		return result;
+		return (int)(point * Module.renge_height);
 	}
 }
